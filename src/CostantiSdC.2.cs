@@ -1,6 +1,6 @@
 using System;
 
-namespace GarroVik
+namespace GarroVik.Conservazione
 {
     public class CostantiSdC
     {

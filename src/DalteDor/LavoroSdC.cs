@@ -29,7 +29,7 @@ namespace GarroVik.DalteDor
         /// A missing element on the wire leaves this null rather than an empty list, so readers
         /// must handle both.
         /// </summary>
-        private List<SoggettoLavoroSdC> _Soggetti;
+        private List<SoggettoLavoroDalteDor> _Soggetti;
         private String _PdAIntervalloGeneraz;
         private String _PdAStatoOperazione;
         /// <summary>
@@ -164,7 +164,7 @@ namespace GarroVik.DalteDor
         }
         
         [DataMember]
-        public List<SoggettoLavoroSdC> Soggetti
+        public List<SoggettoLavoroDalteDor> Soggetti
         {
             get
             {

@@ -33,7 +33,7 @@ namespace GarroVik.DalteDor
         /// This field has no explicit access modifier, so it defaults to private. It is still
         /// exposed and serialized through the IdDocOriginale property.
         /// </summary>
-        List<DocTipologiaSdC> _IdDocOriginale;
+        List<DocTipologiaDalteDor> _IdDocOriginale;
         private string _IdPdV;
         private string _IdRdV;
         private string _IdPdA;
@@ -190,11 +190,11 @@ namespace GarroVik.DalteDor
         }
 
         /// <summary>
-        /// Despite the Id prefix, this is a list of DocTipologiaSdC objects, not identifiers. It is
+        /// Despite the Id prefix, this is a list of DocTipologiaDalteDor objects, not identifiers. It is
         /// null if absent on the wire, so readers must handle both null and empty.
         /// </summary>
         [DataMember]
-        public List<DocTipologiaSdC> IdDocOriginale
+        public List<DocTipologiaDalteDor> IdDocOriginale
         {
             get
             {

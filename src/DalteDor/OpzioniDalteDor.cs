@@ -32,7 +32,7 @@ namespace GarroVik.DalteDor
         [DataMember]
         public string Firma_IdSoggettoFirmatario { get; set; }
         [DataMember]
-        public CostantiDalteDor.TipoFirmaFile? Firma_TipoFirma { get; set; }
+        public CostantiSdC.TipoFirmaFile? Firma_TipoFirma { get; set; }
 
         /// <summary>
         /// Signature checking is on unless a loaded setting turns it off.

@@ -96,7 +96,7 @@ namespace GarroVik.DalteDor
         public DateTime? DataAnnullato { get; set; }
 
         [DataMember]
-        public AntivirusCheckDalteDor AntivirusCheck { get; set; }
+        public AntivirusCheckSdC AntivirusCheck { get; set; }
 
         public PdVDalteDor() { }
     }

@@ -61,7 +61,7 @@ namespace GarroVik.DalteDor
         /// Lista dei controlli antivirus
         /// </summary>
         [DataMember]
-        public List<DocAntivirusCheckDalteDor> AntivirusChecks { get; set; }
+        public List<DocAntivirusCheckSdC> AntivirusChecks { get; set; }
 
         /// <summary>
         /// Utilizzato per indicare che la modifica della classe è stata registrata sul database 

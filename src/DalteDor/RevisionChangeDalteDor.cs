@@ -66,9 +66,9 @@ namespace GarroVik.DalteDor
             get { return revisionDate; }
             set { revisionDate = value; }
         }
-        private CostantiDalteDor.TipoFileDalteDor tipoFile;
+        private CostantiSdC.TipoFileSdC tipoFile;
         [DataMember]
-        public CostantiDalteDor.TipoFileDalteDor TipoFile
+        public CostantiSdC.TipoFileSdC TipoFile
         {
             get { return tipoFile; }
             set { tipoFile = value; }

@@ -40,9 +40,9 @@ namespace GarroVik.DalteDor
         /// <summary>
         /// An unset enum field defaults to the enum's zero value, not to a missing value.
         /// </summary>
-        private CostantiDalteDor.ComparisonOperator operatore;
+        private CostantiSdC.ComparisonOperator operatore;
         [DataMember]
-        public CostantiDalteDor.ComparisonOperator Operatore
+        public CostantiSdC.ComparisonOperator Operatore
         {
             get { return operatore; }
             set { operatore = value; }

@@ -104,16 +104,16 @@ namespace GarroVik.DalteDor{
             set { appoggioA = value; }
         }
         //Collezione dei tag PIndex della tipologia di documento
-        private List<TagPIndexSdC> appoggioB;
+        private List<TagPIndexDalteDor> appoggioB;
         [DataMember]
-        public List<TagPIndexSdC> TagsPIndex {
+        public List<TagPIndexDalteDor> TagsPIndex {
             get { return appoggioB; }
             set { appoggioB = value; }
         }
         //Massimario di scarto della tipologia di documento
-        private TipologiaMassimarioScartoSdC massimarioA;
+        private TipologiaMassimarioScartoDalteDor massimarioA;
         [DataMember]
-        public TipologiaMassimarioScartoSdC MassimarioScarto {
+        public TipologiaMassimarioScartoDalteDor MassimarioScarto {
             get { return massimarioA; }
             set { massimarioA = value; }
         }

@@ -51,7 +51,7 @@ namespace GarroVik.DalteDor
     /// Null when the sender omits it, so callers must check before iterating.
     /// </summary>
     [DataMember]
-    public List<UtentePermessoSdC> Permessi { get; set; }
+    public List<UtentePermessoDalteDor> Permessi { get; set; }
 
     [DataMember]
     public string UtenteCreazione { get; set; }

@@ -16,7 +16,7 @@ namespace GarroVik.Firma
     /// </summary>
     public class ResultMarcaTemporale
     {
-        public ResultMarcaTemporale(string pathFileInput, string pathFileOutput, bool marcaValida, string messaggio)
+        public ResultMarcaTemporale(string pathFileInput, string pathFileOutput, bool marcaValida, string messaggio = null)
         {
             this.PathFileInput = pathFileInput;
             this.PathFileOutput = pathFileOutput;
@@ -35,7 +35,7 @@ namespace GarroVik.Firma
     /// </summary>
     public class ResultFirma
     {
-        public ResultFirma(string pathFileInput, string pathFileOutput, bool firmaValida, string messaggio)
+        public ResultFirma(string pathFileInput, string pathFileOutput, bool firmaValida, string messaggio = null)
         {
             this.PathFileInput = pathFileInput;
             this.PathFileOutput = pathFileOutput;

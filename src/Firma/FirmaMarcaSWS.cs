@@ -573,7 +573,7 @@ namespace GarroVik.Firma
                     if (counterPage != null)
                     {
                         string fileName = Path.GetFileName(pathFile);
-                        if (UtilClientSdC.CanCountPageDoc(pathFile, reservedExt))
+                        if (UtilClientDalteDor.CanCountPageDoc(pathFile, reservedExt))
                             sRetVal.NumPagine = counterPage.GetCountPage(fileName, pkcs7Certificate, reservedExt);
                         else
                             sRetVal.NumPagine = null;

@@ -21,7 +21,7 @@ namespace GarroVik.SdCInput
         public List<string> IdPdV { get; set; }
 
         [DataMember]
-        public DocTipologiaSdC IdDoc { get; set; }
+        public DocTipologiaDalteDor IdDoc { get; set; }
 
         /// <summary>
         /// Builds a one-line summary that lists only the filters that are set. It returns an empty

@@ -1,5 +1,3 @@
-using GarroVik.SdCOutput;
-
 namespace GarroVik.SdCInput
 {
     /// <summary>

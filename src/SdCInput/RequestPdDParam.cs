@@ -21,7 +21,7 @@ namespace GarroVik.SdCInput
         public List<String> ListIdPdV { get; set; }
 
         [DataMember]
-        public List<DocTipologiaSdC> ListIdDoc { get; set; }
+        public List<DocTipologiaDalteDor> ListIdDoc { get; set; }
 
         public override string ToString()
         {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Runtime.Serialization;
 using GarroVik.DalteDor;
-using CostantiSdC;
+using static GarroVik.CostantiSdC;
 using GarroVik.Extension;
 
 namespace GarroVik.SdCInput
@@ -210,7 +210,7 @@ namespace GarroVik.SdCInput
         public string EndpointId { get; set; }
 
         [DataMember]
-        public List<IdAziendaSdC> Companies { get; set; }
+        public List<IdAziendaDalteDor> Companies { get; set; }
 
         public override string ToString()
         {
@@ -225,7 +225,7 @@ namespace GarroVik.SdCInput
             if (Companies != null
                 && Companies.Count != 0)
             {
-                log.Append("Lista aziende: " + Companies.ConcatenateDistinctValues<IdAziendaSdC>(",") + ". ");
+                log.Append("Lista aziende: " + Companies.ConcatenateDistinctValues<IdAziendaDalteDor>(",") + ". ");
             }
 
             return log.ToString().Trim();
@@ -259,7 +259,7 @@ namespace GarroVik.SdCInput
         public long? IdDocType { get; set; }
 
         [DataMember]
-        public List<DocTipologiaSdC> ListIdDoc { set; get; }
+        public List<DocTipologiaDalteDor> ListIdDoc { set; get; }
 
         [DataMember]
         public List<string> ListIdPdV { set; get; }

@@ -7,7 +7,7 @@ namespace GarroVik.Xml
     using System.Xml;
     using System.Xml.Linq;
     using System.Xml.Schema;
-    using CostantiSdC;
+    using static GarroVik.CostantiSdC;
     using GarroVik.Xml.Versamento;
 
     public sealed class IndicePacchettoVersamento

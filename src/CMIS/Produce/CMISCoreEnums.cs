@@ -45,4 +45,46 @@ namespace GarroVik.CMIS.Produce
         [EnumMember(Value = "major")]       Major = 2,
         [EnumMember(Value = "minor")]       Minor = 3
     }
+    [DataContract(Namespace = "http://docs.oasis-open.org/ns/cmis/core/200908/")]
+    public enum CapabilityContentStreamUpdates
+    {
+        [EnumMember(Value = "none")]       None = 0,
+        [EnumMember(Value = "anytime")]    Anytime = 1,
+        [EnumMember(Value = "pwconly")]    PwcOnly = 2
+    }
+    [DataContract(Namespace = "http://docs.oasis-open.org/ns/cmis/core/200908/")]
+    public enum CapabilityChanges
+    {
+        [EnumMember(Value = "none")]             None = 0,
+        [EnumMember(Value = "objectidsonly")]    ObjectIdsOnly = 1,
+        [EnumMember(Value = "properties")]       Properties = 2,
+        [EnumMember(Value = "all")]              All = 3
+    }
+    [DataContract(Namespace = "http://docs.oasis-open.org/ns/cmis/core/200908/")]
+    public enum CapabilityRendition
+    {
+        [EnumMember(Value = "none")]    None = 0,
+        [EnumMember(Value = "read")]    Read = 1
+    }
+    [DataContract(Namespace = "http://docs.oasis-open.org/ns/cmis/core/200908/")]
+    public enum CapabilityJoin
+    {
+        [EnumMember(Value = "none")]             None = 0,
+        [EnumMember(Value = "inneronly")]        InnerOnly = 1,
+        [EnumMember(Value = "innerandouter")]    InnerAndOuter = 2
+    }
+    [DataContract(Namespace = "http://docs.oasis-open.org/ns/cmis/core/200908/")]
+    public enum CapabilityAcl
+    {
+        [EnumMember(Value = "none")]        None = 0,
+        [EnumMember(Value = "discover")]    Discover = 1,
+        [EnumMember(Value = "manage")]      Manage = 2
+    }
+    [DataContract(Namespace = "http://docs.oasis-open.org/ns/cmis/core/200908/")]
+    public enum AclPropagation
+    {
+        [EnumMember(Value = "repositorydetermined")]    RepositoryDetermined = 0,
+        [EnumMember(Value = "objectonly")]              ObjectOnly = 1,
+        [EnumMember(Value = "propagate")]               Propagate = 2
+    }
 }

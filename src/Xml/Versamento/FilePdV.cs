@@ -4,7 +4,7 @@
 	using System.Xml;
 	using System.Xml.Linq;
 	using System.Xml.Serialization;
-	using CostantiSdC;
+	using static GarroVik.CostantiSdC;
 
 	namespace GarroVik.Xml.Versamento {
 		/// <summary>

@@ -1,6 +1,6 @@
 	using System;
 	using System.Xml.Linq;
-	using CostantiSdC;
+	using static GarroVik.CostantiSdC;
 
 	namespace GarroVik.Xml.Versamento {
 		/// <summary>

@@ -4,7 +4,7 @@ namespace GarroVik.Xml.Versamento
     using System.Xml.Linq;
     using GarroVik.Xml;
 
-    using CostantiSdC;
+    using static GarroVik.CostantiSdC;
     using Xml;
 
     /// <summary>

@@ -3,7 +3,7 @@ namespace GarroVik.Xml.Versamento
     using System;
     using System.Xml.Linq;
 
-    using CostantiSdC;
+    using static GarroVik.CostantiSdC;
 
     /// <summary>
     /// Publishing settings: submitter user name, signing subject and signature type, each optional.

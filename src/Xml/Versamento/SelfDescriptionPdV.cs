@@ -1,6 +1,3 @@
-using Database;
-using GarroVik.Config;
-using GarroVik.Sec;
 using System;
 using System.Collections.Generic;
 using System.Linq;

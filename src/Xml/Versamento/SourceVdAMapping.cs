@@ -4,7 +4,7 @@ namespace GarroVik.Xml.Versamento
     using System.Xml;
     using System.Xml.Linq;
 
-    using CostantiSdC;
+    using static GarroVik.CostantiSdC;
 
     /// <summary>
     /// Maps a source document type to a numeric destination type, with optional submitter and
