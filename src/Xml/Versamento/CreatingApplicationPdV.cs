@@ -27,13 +27,8 @@ namespace GarroVik.Xml.Versamento
 			// return null and the access throws NullReferenceException.
 			Name = node.Element("Name").Value;
 			Version = node.Element("Version").Value;
-            Producer = null;
-            // Producer is read only from 1.0.3; older packages leave it null, so saving such an
-            // instance fails the Producer check below.
-            if (version >= IndicePacchettoVersamento.PDV_VERSION_1_0_3)
-            {
-                Producer = node.Element("Producer").Value;
-            }
+            // Producer is read for every version: before 1.0.3 it is in this same node too.
+            Producer = node.Element("Producer").Value;
 			IpProducer = node.Element("IpProducer").Value;
 		}
 

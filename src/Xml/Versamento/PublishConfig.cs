@@ -61,12 +61,9 @@ namespace GarroVik.Xml.Versamento
             {
                 node.Add(new XElement("IdSoggettoFirmaDoc", this.IdSoggettoFirmaDoc));
             }
-            // TipoFirmaFile is cleared here, so the block below never runs and saving resets the
-            // signature type held in memory.
-            this.TipoFirmaFile = null;
             if (this.TipoFirmaFile != null)
             {
-                node.Add(new XElement("IdSoggettoFirmaDoc", this.IdSoggettoFirmaDoc));
+                node.Add(new XElement("TipoFirmaFile", UtilClient.TipoFirmaFileToString(this.TipoFirmaFile)));
             }
             return node;
         }

@@ -166,9 +166,8 @@ namespace GarroVik.Xml.Versamento
                 throw new ConservazioneException("[IdSetup] NON specificato in [SelfDescription]");
             }
 
-            // This check tests IdSetup again, so IdCompany, an Int32, is never checked here and
-            // zero is written as is.
-            if (String.IsNullOrEmpty(this.IdSetup))
+            // IdCompany is an Int32: zero means not specified.
+            if (this.IdCompany == 0)
             {
                 throw new ConservazioneException("[IdCompany] NON specificato in [SelfDescription]");
             }

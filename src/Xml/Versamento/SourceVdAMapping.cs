@@ -76,12 +76,9 @@ namespace GarroVik.Xml.Versamento
                 node.Add(new XElement("IdSoggettoFirmaDoc", this.IdSoggettoFirmaDoc));
             }
 
-            // Clearing TipoFirmaFile makes the following block unreachable and loses the in-memory
-            // signature type on every save.
-            this.TipoFirmaFile = null;
             if (this.TipoFirmaFile != null)
             {
-                node.Add(new XElement("IdSoggettoFirmaDoc", this.IdSoggettoFirmaDoc));
+                node.Add(new XElement("TipoFirmaFile", UtilClient.TipoFirmaFileToString(this.TipoFirmaFile)));
             }
 
             return node;
