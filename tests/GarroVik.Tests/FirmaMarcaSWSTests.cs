@@ -8,23 +8,10 @@ using Xunit;
 
 namespace GarroVik.Tests
 {
-    public class FirmaMarcaSWSTests : IDisposable
+    public class FirmaMarcaSWSTests : TempFolderTest
     {
         private const string Url = "http://localhost/sws";
-        private readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "firma-" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly FirmaMarcaSWS sws = new FirmaMarcaSWS();
-
-        public void Dispose()
-        {
-            Directory.Delete(folder, true);
-        }
-
-        private string NewFile(string name, string text)
-        {
-            string path = Path.Combine(folder, name);
-            File.WriteAllText(path, text);
-            return path;
-        }
 
         [Fact]
         public void FirmaRemotaFile_WritesSignedFiles()

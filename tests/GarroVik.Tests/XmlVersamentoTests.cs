@@ -10,14 +10,8 @@ using Xunit;
 
 namespace GarroVik.Tests
 {
-    public class XmlVersamentoTests : IDisposable
+    public class XmlVersamentoTests : TempFolderTest
     {
-        private readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "xml-" + Guid.NewGuid().ToString("N"))).FullName;
-
-        public void Dispose()
-        {
-            Directory.Delete(folder, true);
-        }
 
         private static readonly DateTime Data = new DateTime(2024, 3, 5, 10, 20, 30, DateTimeKind.Utc);
 
