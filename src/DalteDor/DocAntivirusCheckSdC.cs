@@ -57,7 +57,9 @@ namespace GarroVik.DalteDor
             if (!string.IsNullOrEmpty(this.IdDocOriginale))
                 sb.Append(string.Format(" (Id doc.: {0}. Id tipologia: {1})", this.IdDocOriginale, this.IdTipologia));
 
-            return " : " + this.Esito + " - " + this.NomeVirus;
+            sb.Append(" : " + this.Esito + " - " + this.NomeVirus);
+
+            return sb.ToString();
         }
     }
 }

@@ -64,6 +64,7 @@ namespace GarroVik.SdCInput
                 GroupByMode = this.GroupByMode,
                 NumDaysLinkAvailable = this.NumDaysLinkAvailable,
                 NumMaxPdVRequest = this.NumMaxPdVRequest,
+                NumMaxDocRequest = this.NumMaxDocRequest,
                 NumMaxPdVTotal = this.NumMaxPdVTotal,
                 Year = this.Year
             };

@@ -240,6 +240,7 @@ namespace GarroVik.SdCInput
                             throw new Exception(String.Format("Numero totale massimo di PdV negativo o nullo: {0}. Riga n.: {1}", idNumMaxPdVTotal, lineNumber));
                         request.NumMaxPdVTotal = idNumMaxPdVTotal;
                         break;
+                    case "IdRequest": request.IdRequest = value; break;
                     case "ErrorRequest": request.ErrorRequest = value; break;
                     default: break;
                 }

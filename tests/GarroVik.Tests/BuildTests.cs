@@ -1,6 +1,4 @@
-using System.IO;
 using System.Linq;
-using System.Runtime.Serialization;
 using System.Xml.Linq;
 using GarroVik.CMIS.Metadata;
 using GarroVik.CMIS.Produce;
@@ -24,7 +22,7 @@ namespace GarroVik.Tests
         public void CmisCapabilities_UseStandardWireValues()
         {
             var caps = new RepositoryCapabilities { Acl = CapabilityAcl.Manage, Changes = CapabilityChanges.ObjectIdsOnly, Join = CapabilityJoin.InnerAndOuter };
-            XElement xml = Serialize(caps);
+            XElement xml = DataContractXml.Serialize(caps);
             XNamespace cmis = "http://docs.oasis-open.org/ns/cmis/core/200908/";
             Assert.Equal(cmis, xml.Name.Namespace);
             Assert.Equal("manage", xml.Element(cmis + "capabilityACL").Value);
@@ -37,26 +35,13 @@ namespace GarroVik.Tests
                 Permissions = new[] { new PermissionDefinition { Permission = "cmis:read", Description = "Lettura" } },
                 Mapping = new[] { new PermissionMapping { Key = "canGetProperties.Object", Permission = new[] { "cmis:read" } } }
             };
-            XElement aclXml = Serialize(acl);
+            XElement aclXml = DataContractXml.Serialize(acl);
             Assert.Equal("propagate", aclXml.Element(cmis + "propagation").Value);
             Assert.Equal("cmis:read", aclXml.Descendants(cmis + "permission").First().Value);
             Assert.Equal("canGetProperties.Object", aclXml.Descendants(cmis + "key").Single().Value);
-            var back = (AclCapability)Deserialize<AclCapability>(aclXml);
+            var back = DataContractXml.Deserialize<AclCapability>(aclXml);
             Assert.Equal("cmis:read", back.Mapping[0].Permission[0]);
             Assert.Equal(AclPropagation.Propagate, back.Propagation);
-        }
-
-        private static XElement Serialize<T>(T value)
-        {
-            var ms = new MemoryStream();
-            new DataContractSerializer(typeof(T)).WriteObject(ms, value);
-            ms.Position = 0;
-            return XElement.Load(ms);
-        }
-
-        private static T Deserialize<T>(XElement xml)
-        {
-            return (T)new DataContractSerializer(typeof(T)).ReadObject(xml.CreateReader());
         }
     }
 }
