@@ -100,16 +100,9 @@ namespace SolutionDOC_SWS
         public string verifyWithPreferences(byte[] signed, ref byte[] content)
         {
             content = null;
-            SignedCms cms = new SignedCms();
-            try
-            {
-                cms.Decode(signed);
-                cms.CheckSignature(true);
-            }
-            catch (CryptographicException ex)
-            {
-                return "Firma non valida: " + ex.Message;
-            }
+            string error = Decode(signed, out SignedCms cms);
+            if (error != null)
+                return "Firma non valida: " + error;
             content = cms.ContentInfo.Content;
             return "0";
         }
@@ -134,16 +127,9 @@ namespace SolutionDOC_SWS
         {
             content = null;
             date = null;
-            SignedCms cms = new SignedCms();
-            try
-            {
-                cms.Decode(tsd);
-                cms.CheckSignature(true);
-            }
-            catch (CryptographicException ex)
-            {
-                return "Marca temporale non valida: " + ex.Message;
-            }
+            string error = Decode(tsd, out SignedCms cms);
+            if (error != null)
+                return "Marca temporale non valida: " + error;
             foreach (CryptographicAttributeObject attribute in cms.SignerInfos[0].SignedAttributes)
             {
                 if (attribute.Values[0] is Pkcs9SigningTime signingTime)
@@ -160,6 +146,21 @@ namespace SolutionDOC_SWS
         {
             GetCertificate(user, pwd);
             return remainingTimestamps.GetOrAdd(user, InitialTimestamps());
+        }
+
+        private static string Decode(byte[] data, out SignedCms cms)
+        {
+            cms = new SignedCms();
+            try
+            {
+                cms.Decode(data);
+                cms.CheckSignature(true);
+                return null;
+            }
+            catch (CryptographicException ex)
+            {
+                return ex.Message;
+            }
         }
 
         private static int InitialTimestamps()
