@@ -41,7 +41,7 @@ namespace SolutionDOC_SWS
 
         public void SignCAdES(string pathIn, string pathOut, string user, string pwd, SWS_HashTypes hash)
         {
-            File.WriteAllBytes(pathOut, SignCAdESRemote(ReadFile(pathIn), user, pwd, hash));
+            File.WriteAllBytes(pathOut, SignCAdESRemote(File.ReadAllBytes(pathIn), user, pwd, hash));
         }
 
         public byte[] SignCAdESRemote(byte[] content, string user, string pwd, SWS_HashTypes hash)
@@ -52,12 +52,12 @@ namespace SolutionDOC_SWS
 
         public byte[] SignPAdESRemote(string path, string user, string pwd, SWS_HashTypes hash)
         {
-            return SignCAdESRemote(ReadFile(path), user, pwd, hash);
+            return SignCAdESRemote(File.ReadAllBytes(path), user, pwd, hash);
         }
 
         public byte[] SignXAdESRemote(string path, string user, string pwd, SWS_HashTypes hash)
         {
-            return SignCAdESRemote(ReadFile(path), user, pwd, hash);
+            return SignCAdESRemote(File.ReadAllBytes(path), user, pwd, hash);
         }
 
         public List<byte[]> SignCAdESRemoteMassiva(string[] paths, string user, string pwd, SWS_HashTypes hash)
