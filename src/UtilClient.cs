@@ -1473,12 +1473,12 @@ namespace GarroVik
         {
             MemoryStream MS = new MemoryStream();
             CryptoStream CS = new CryptoStream(MS, CryptoTransform, CryptoStreamMode.Write);
-            byte[] sourceData = System.Text.Encoding.Default.GetBytes(Text);
+            byte[] sourceData = System.Text.Encoding.Latin1.GetBytes(Text);
 
             CS.Write(sourceData, 0, sourceData.Length);
             CS.FlushFinalBlock();
 
-            return System.Text.Encoding.Default.GetString(MS.ToArray());
+            return System.Text.Encoding.Latin1.GetString(MS.ToArray());
         }
 
         /// <summary>

@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Formats.Asn1;
 using System.IO;
 using System.Security.Cryptography;
 using System.Security.Cryptography.Pkcs;
@@ -22,7 +23,7 @@ namespace SolutionDOC_SWS
     {
         private static readonly ConcurrentDictionary<string, X509Certificate2> certificates = new ConcurrentDictionary<string, X509Certificate2>();
         private static readonly ConcurrentDictionary<string, int> remainingTimestamps = new ConcurrentDictionary<string, int>();
-        private static readonly Lazy<X509Certificate2> timestampCertificate = new Lazy<X509Certificate2>(() => CreateCertificate("CN=Timestamp stand-in"));
+        private static readonly Lazy<X509Certificate2> timestampCertificate = new Lazy<X509Certificate2>(() => CreateCertificate(new X500DistinguishedName("CN=Timestamp stand-in")));
 
         private string url;
         private string urlTimestamp;
@@ -193,10 +194,17 @@ namespace SolutionDOC_SWS
         {
             if (string.IsNullOrEmpty(user) || string.IsNullOrEmpty(pwd))
                 throw new UnauthorizedAccessException("Credenziali di firma non valide");
-            return certificates.GetOrAdd(user, u => CreateCertificate("CN=" + u + ", dnQualifier=" + u));
+            return certificates.GetOrAdd(user, u =>
+            {
+                // dnQualifier as UTF8String: as text it is parsed as a PrintableString, which refuses '@' and '_'
+                X500DistinguishedNameBuilder subject = new X500DistinguishedNameBuilder();
+                subject.AddCommonName(u);
+                subject.Add("2.5.4.46", u, UniversalTagNumber.UTF8String);
+                return CreateCertificate(subject.Build());
+            });
         }
 
-        private static X509Certificate2 CreateCertificate(string subject)
+        private static X509Certificate2 CreateCertificate(X500DistinguishedName subject)
         {
             using (RSA rsa = RSA.Create(2048))
             {

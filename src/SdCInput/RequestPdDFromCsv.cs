@@ -60,6 +60,9 @@ namespace GarroVik.SdCInput
             return new RequestMassivePdDParam()
             {
                 Email = this.Email,
+                Description = this.Description,
+                ListIdDoc = this.ListIdDoc,
+                ListIdPdV = this.ListIdPdV,
                 IdDocType = this.IdDocType,
                 GroupByMode = this.GroupByMode,
                 NumDaysLinkAvailable = this.NumDaysLinkAvailable,

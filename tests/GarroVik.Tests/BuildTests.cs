@@ -16,6 +16,11 @@ namespace GarroVik.Tests
             Assert.Matches("^([0-9A-F]{2})+$", a);
             Assert.NotEqual(a, UtilClient.Encrypt("passwore"));
             Assert.Equal(string.Empty, UtilClient.Encrypt(""));
+            Assert.Equal(32, UtilClient.Encrypt("password123").Length);
+
+            var des = System.Security.Cryptography.TripleDES.Create();
+            string cifrato = UtilClient.Transform("città più", des.CreateEncryptor(des.Key, des.IV));
+            Assert.Equal("città più", UtilClient.Transform(cifrato, des.CreateDecryptor(des.Key, des.IV)));
         }
 
         [Fact]

@@ -158,6 +158,7 @@ namespace GarroVik.Tests
         public void CheckCredenzialiFirmaRemota_ReadsSignerIdentifier()
         {
             Assert.Equal("RSSMRA80A01H501U", sws.CheckCredenzialiFirmaRemota(Url, "RSSMRA80A01H501U", "pwd"));
+            Assert.Equal("mario.rossi@ente.it", sws.CheckCredenzialiFirmaRemota(Url, "mario.rossi@ente.it", "pwd"));
         }
 
         [Fact]

@@ -80,11 +80,15 @@ namespace GarroVik.Tests
             Assert.Equal("at", request.GetStringGroupByMode());
             request.NumDaysLinkAvailable = 3;
             request.NumMaxPdVTotal = 9;
+            request.Description = "Richiesta";
+            request.ListIdDoc = new List<DocTipologiaDalteDor> { new DocTipologiaDalteDor { IdTipologia = 12, IdDocOriginale = "D1" } };
+            request.ListIdPdV = new List<string> { "P1" };
 
             RequestMassivePdDParam contract = request.ToContractRequest();
             Assert.IsType<RequestMassivePdDParam>(contract);
             Assert.Equal((12L, 2023, "GroupByAnnoTipologia", 5, 100, 9, 3, "a@b.it"),
                 (contract.IdDocType.Value, contract.Year.Value, contract.GroupByMode, contract.NumMaxPdVRequest.Value, contract.NumMaxDocRequest.Value, contract.NumMaxPdVTotal.Value, contract.NumDaysLinkAvailable.Value, contract.Email));
+            Assert.Equal(("Richiesta", "D1", "P1"), (contract.Description, contract.ListIdDoc.Single().IdDocOriginale, contract.ListIdPdV.Single()));
         }
 
         [Fact]

@@ -164,7 +164,9 @@ namespace GarroVik.Tests
             Assert.Equal(new DateTime(2024, 3, 5, 14, 30, 0, DateTimeKind.Utc), utc.ToUniversalTime());
             Valore(CostantiSdC.IndexTypes.DateTimeUTC, "05/03/2024", out ok); Assert.False(ok);
             Assert.Equal(3.5, Valore(CostantiSdC.IndexTypes.Double, "3,5", out ok));
+            Assert.Equal(-5.0, Valore(CostantiSdC.IndexTypes.Double, "(5)", out ok));
             Valore(CostantiSdC.IndexTypes.Double, "1.000,5", out ok); Assert.False(ok);
+            Assert.Equal("1000", ((IndexCurrencyValue)Valore(CostantiSdC.IndexTypes.Currency, "1e3", out ok)).Text);
             Assert.Equal("1234.50", ((IndexCurrencyValue)Valore(CostantiSdC.IndexTypes.Currency, "1234,50", out ok)).Text);
             Valore(CostantiSdC.IndexTypes.Currency, "dieci", out ok); Assert.False(ok);
             Assert.Equal(42, Valore(CostantiSdC.IndexTypes.Int32, "42", out ok));

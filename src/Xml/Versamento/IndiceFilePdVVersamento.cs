@@ -199,11 +199,11 @@ namespace GarroVik.Xml.Versamento
                     {
                         // Commas become dots, so "3,5" reads as 3.5; the check has already refused
                         // more than one separator, so "1,234.5" fails rather than misparsing.
-                        obj = Convert.ToDouble(this.IndexValue.Replace(",", "."), CultureInfo.InvariantCulture);
+                        obj = double.Parse(this.IndexValue.Replace(",", "."), NumberStyles.Any, CultureInfo.InvariantCulture);
                     }
                     else if (def.IndexType.Value == CostantiSdC.IndexTypes.Currency)
                     {
-                        obj = new IndexCurrencyValue(Convert.ToDecimal(this.IndexValue.Replace(",", "."), CultureInfo.InvariantCulture));
+                        obj = new IndexCurrencyValue(decimal.Parse(this.IndexValue.Replace(",", "."), NumberStyles.Any, CultureInfo.InvariantCulture));
                     }
                     else if (def.IndexType.Value == CostantiSdC.IndexTypes.Int32)
                     {
