@@ -70,14 +70,13 @@ namespace SolutionDOC_SWS
                 byte[] content;
                 try
                 {
-                    content = File.ReadAllBytes(path);
+                    content = ReadFile(path);
                 }
                 catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException || ex is ArgumentException)
                 {
                     result.Add(null);
                     continue;
                 }
-                CheckSize(content.Length);
                 result.Add(Sign(content, cert, hash, false));
             }
             return result;
