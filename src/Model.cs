@@ -59,6 +59,12 @@ namespace GarroVik
                 throw new ConservazioneException("Campo per l'ordinamento NON specificato");
             }
 
+            // Criteria deserialized without a sorting list have none yet: it is created here.
+            if (Sorting == null)
+            {
+                Sorting = new List<SortingCriteria>();
+            }
+
             // Field names compare case-sensitively; an existing entry keeps its place in the order
             // and only changes direction.
             var sortExp = Sorting.FirstOrDefault(x => x.FieldName == fieldName);

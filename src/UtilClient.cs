@@ -682,12 +682,12 @@ namespace GarroVik
                 int wildcardIndex = searchPattern.IndexOfAny(fileSystemWildcards, stringIndex);
                 if (wildcardIndex == -1)
                 {
-                    sb.Append(searchPattern, stringIndex, searchPattern.Length - stringIndex);
+                    sb.Append(Regex.Escape(searchPattern.Substring(stringIndex)));
                     break;
                 }
                 else
                 {
-                    sb.Append(searchPattern, stringIndex, wildcardIndex - stringIndex);
+                    sb.Append(Regex.Escape(searchPattern.Substring(stringIndex, wildcardIndex - stringIndex)));
                     if (searchPattern[wildcardIndex] == '.')
                         sb.Append("\\.");
                     if (searchPattern[wildcardIndex] == '*')
@@ -887,7 +887,9 @@ namespace GarroVik
                         matchDays = matchDays.Trim();
                         matchDays = matchDays.Substring(0, matchDays.Length - 1);
                         matchDays = matchDays.Trim();
-                        valSpecificato = Convert.ToInt32(matchDays);
+                        // a unit with no digits ("d") counts as zero
+                        if (matchDays.Length > 0)
+                            valSpecificato = Convert.ToInt32(matchDays);
                     }
 
                     switch (groupName.ToLower())

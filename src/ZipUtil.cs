@@ -106,8 +106,7 @@ namespace GarroVik
             }
 
             // If an input with this entry name already exists, it is repointed to the new file and
-            // added again. The list then holds the same object twice, and duplicate filtering at
-            // save time reduces it to one.
+            // stays listed once; only a new entry name is added to the list.
             ZipInput zipInput = this.Sources.FirstOrDefault(z => z.EntryName == entryName);
             if (zipInput != null)
             {
@@ -117,9 +116,8 @@ namespace GarroVik
             else
             {
                 zipInput = new ZipInput(pathFile, entryName);
+                this.Sources.Add(zipInput);
             }
-
-            this.Sources.Add(zipInput);
         }
 
         /// <summary>
@@ -140,9 +138,8 @@ namespace GarroVik
             else
             {
                 zipInput = new ZipInput(stream, entryName);
+                this.Sources.Add(zipInput);
             }
-
-            this.Sources.Add(zipInput);
         }
 
         /// <summary>
@@ -183,7 +180,7 @@ namespace GarroVik
 
                 zipStream = new ZipOutputStream(fileStreamOut);
                 zipStream.UseZip64 = this.UseZip64;
-                PopulateZipOutputStream(zipStream, pathFileZip);
+                PopulateZipOutputStream(zipStream, Path.GetFullPath(pathFileZip));
 
                 // The close is set to release the file stream as well. The finally block repeats
                 // the cleanup when an exception interrupts this sequence.
@@ -663,9 +660,10 @@ namespace GarroVik
                 string entryName = zipInput.EntryName;
 
                 // Skips an input whose source path is the archive being written, so a folder that
-                // contains the target zip does not add the zip to itself. For in-memory saves the
-                // path is empty, and stream inputs have a null path, so neither is skipped.
-                if (pathFile == pathFileZip)
+                // contains the target zip does not add the zip to itself. Both paths are compared in
+                // full form. For in-memory saves the path is empty, and stream inputs have a null
+                // path, so neither is skipped.
+                if (pathFile != null && Path.GetFullPath(pathFile) == pathFileZip)
                 {
                     continue;
                 }

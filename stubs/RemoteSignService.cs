@@ -16,7 +16,7 @@ namespace SolutionDOC_SWS
 {
     public enum SWS_HashTypes
     {
-        SHA1
+        SHA256
     }
 
     public class SolutionDOC_SWS
@@ -216,8 +216,8 @@ namespace SolutionDOC_SWS
         {
             SignedCms cms = new SignedCms(new ContentInfo(content), false);
             CmsSigner signer = new CmsSigner(cert) { IncludeOption = X509IncludeOption.EndCertOnly };
-            if (hash == SWS_HashTypes.SHA1)
-                signer.DigestAlgorithm = new Oid("1.3.14.3.2.26");
+            if (hash == SWS_HashTypes.SHA256)
+                signer.DigestAlgorithm = new Oid("2.16.840.1.101.3.4.2.1");
             if (withTime)
                 signer.SignedAttributes.Add(new Pkcs9SigningTime(DateTime.UtcNow));
             cms.ComputeSignature(signer);

@@ -17,10 +17,12 @@ namespace GarroVik.Extension
             catch (CommunicationException)
             {
                 client.Abort();
+                throw;
             }
             catch (TimeoutException)
             {
                 client.Abort();
+                throw;
             }
             catch (Exception)
             {

@@ -110,17 +110,17 @@ namespace GarroVik.Firma
                 }
 
                 if (tipoFirma == CostantiSdC.TipoFirmaFile.CAdES)
-                    swsFirma.SignCAdES(pathFileInput, pathFileOutput, userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA1);
+                    swsFirma.SignCAdES(pathFileInput, pathFileOutput, userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA256);
                 else
                 {
                     byte[] byteFileOnut = null;
                     switch (tipoFirma)
                     {
                         case CostantiSdC.TipoFirmaFile.PAdES:
-                            byteFileOnut = swsFirma.SignPAdESRemote(pathFileInput, userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA1);
+                            byteFileOnut = swsFirma.SignPAdESRemote(pathFileInput, userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA256);
                             break;
                         case CostantiSdC.TipoFirmaFile.XAdES:
-                            byteFileOnut = swsFirma.SignXAdESRemote(pathFileInput, userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA1);
+                            byteFileOnut = swsFirma.SignXAdESRemote(pathFileInput, userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA256);
                             break;
                     }
 
@@ -172,13 +172,13 @@ namespace GarroVik.Firma
                 switch (tipoFirma)
                 {
                     case CostantiSdC.TipoFirmaFile.CAdES:
-                        listBytesFilesOutput = swsFirma.SignCAdESRemoteMassiva(listPathFileInput.ToArray(), userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA1);
+                        listBytesFilesOutput = swsFirma.SignCAdESRemoteMassiva(listPathFileInput.ToArray(), userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA256);
                         break;
                     case CostantiSdC.TipoFirmaFile.PAdES:
-                        listBytesFilesOutput = swsFirma.SignPAdESRemoteMassiva(listPathFileInput.ToArray(), userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA1);
+                        listBytesFilesOutput = swsFirma.SignPAdESRemoteMassiva(listPathFileInput.ToArray(), userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA256);
                         break;
                     case CostantiSdC.TipoFirmaFile.XAdES:
-                        listBytesFilesOutput = swsFirma.SignXAdESRemoteMassiva(listPathFileInput.ToArray(), userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA1);
+                        listBytesFilesOutput = swsFirma.SignXAdESRemoteMassiva(listPathFileInput.ToArray(), userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA256);
                         break;
 
                 }
@@ -255,7 +255,7 @@ namespace GarroVik.Firma
 
                 if (log.IsDebugEnabled) log.Debug($"MarcaturaRemotaFile: Inizio marcatura marcatura temporale file. Percorso file: {pathFileInput}. Url: {urlMarca}. UserName: {userName}");
 
-                byte[] byteFileOnut = swsFirma.timestamp(pathFileInput, urlMarca, userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA1);
+                byte[] byteFileOnut = swsFirma.timestamp(pathFileInput, urlMarca, userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA256);
 
                 if (log.IsDebugEnabled) log.Debug($"MarcaturaRemotaFile: Fine marcatura marcatura temporale file. Percorso file: {pathFileInput}. Url: {urlMarca}. UserName: {userName}");
 
@@ -319,7 +319,7 @@ namespace GarroVik.Firma
 
                 if (log.IsDebugEnabled) log.Debug($"MarcaRemotaFile: Inizio marcatura marcatura temporale file. Percorso file: {pathFileInput}. Url: {urlMarca}. UserName: {userName}");
 
-                byte[] byteFileOnut = swsFirma.timestamp(pathFileInput, urlMarca, userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA1);
+                byte[] byteFileOnut = swsFirma.timestamp(pathFileInput, urlMarca, userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA256);
 
                 if (log.IsDebugEnabled) log.Debug($"MarcaRemotaFile: Fine marcatura marcatura temporale file. Percorso file: {pathFileInput}. Url: {urlMarca}. UserName: {userName}");
 
@@ -816,7 +816,7 @@ namespace GarroVik.Firma
 
                 byte[] byteFileInput = Encoding.Default.GetBytes(testoDaFirmare);
 
-                byte[] byteFileOnut = swsFirma.SignCAdESRemote(byteFileInput, userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA1);
+                byte[] byteFileOnut = swsFirma.SignCAdESRemote(byteFileInput, userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA256);
 
                 if (byteFileOnut == null)
                     throw new ConservazioneException("Nessun risultato restituito dalla firma remota");

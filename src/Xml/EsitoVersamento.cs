@@ -87,20 +87,27 @@ namespace GarroVik.Xml
 
             DataVersamento = UtilClient.StringToUniversalDateTime(esitoEl.Element("DataVersamento").Value);
 
+            // Id and the hashes are optional too: they are reset, so a reused instance keeps no
+            // value from an earlier document.
+            Id = null;
             if (esitoEl.Element("Id") != null)
                 Id = esitoEl.Element("Id").Value;
 
             IdPdV = esitoEl.Element("IdPdV").Value;
 
+            HashIPdV = null;
             if (esitoEl.Element("HashIPdV") != null)
                 HashIPdV = esitoEl.Element("HashIPdV").Value;
 
+            FunzioneHashIPdV = null;
             if (esitoEl.Element("FunzioneHashIPdV") != null)
                 FunzioneHashIPdV = esitoEl.Element("FunzioneHashIPdV").Value;
 
+            HashIndicePrePdV = null;
             if (esitoEl.Element("HashIndicePrePdV") != null)
                 HashIndicePrePdV = esitoEl.Element("HashIndicePrePdV").Value;
 
+            FunzioneHashIndicePrePdV = null;
             if (esitoEl.Element("FunzioneHashIndicePrePdV") != null)
                 FunzioneHashIndicePrePdV = esitoEl.Element("FunzioneHashIndicePrePdV").Value;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Security.Cryptography.Pkcs;
 using System.Text;
 using GarroVik.Firma;
 using GarroVik.Interface;
@@ -12,6 +13,14 @@ namespace GarroVik.Tests
     {
         private const string Url = "http://localhost/sws";
         private readonly FirmaMarcaSWS sws = new FirmaMarcaSWS();
+        private const string Sha256 = "2.16.840.1.101.3.4.2.1";
+
+        private static string Digest(string path)
+        {
+            var cms = new SignedCms();
+            cms.Decode(File.ReadAllBytes(path));
+            return cms.SignerInfos[0].DigestAlgorithm.Value;
+        }
 
         [Fact]
         public void FirmaRemotaFile_WritesSignedFiles()
@@ -21,6 +30,7 @@ namespace GarroVik.Tests
             Assert.True(cades.FirmaValida);
             Assert.Equal(path + ".p7m", cades.PathFileOutput);
             Assert.Equal("contenuto", Encoding.UTF8.GetString(sws.ExtractFileP7M_Byte(cades.PathFileOutput, Url)));
+            Assert.Equal(Sha256, Digest(cades.PathFileOutput));
 
             string output = Path.Combine(folder, "firmato.p7m");
             Assert.Equal(output, sws.FirmaRemotaFileP7M(path, output, Url, "mario", "pwd").PathFileOutput);
@@ -64,6 +74,7 @@ namespace GarroVik.Tests
             Assert.True(marca.MarcaValida);
             Assert.Equal(Path.Combine(folder, "atto.pdf.tsd"), marca.PathFileOutput);
             Assert.Equal(before - 1, sws.GetRemainingTimestamps("http://localhost/tsa", user, "pwd"));
+            Assert.Equal(Sha256, Digest(marca.PathFileOutput));
 
 #pragma warning disable CS0618
             ResultFirma obsoleta = sws.MarcaturaRemotaFile(p7m, Path.Combine(folder, "altro.tsd"), Url, "http://localhost/tsa", user, "pwd");

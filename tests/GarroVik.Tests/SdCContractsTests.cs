@@ -253,10 +253,10 @@ namespace GarroVik.Tests
             Assert.Equal(("close", CommunicationState.Closed), (ok.Ended, ok.State));
 
             Client communication = Opened();
-            communication.Using(c => throw new CommunicationException("rete"));
+            Assert.Throws<CommunicationException>(() => communication.Using(c => throw new CommunicationException("rete")));
             Assert.Equal(("abort", CommunicationState.Closed), (communication.Ended, communication.State));
             Client timeout = Opened();
-            timeout.Using(c => throw new TimeoutException());
+            Assert.Throws<TimeoutException>(() => timeout.Using(c => throw new TimeoutException()));
             Assert.Equal("abort", timeout.Ended);
 
             Client other = Opened();

@@ -100,6 +100,7 @@ namespace GarroVik.Tests
             Assert.DoesNotMatch(regex, "doc1pdf");
             Assert.Null(UtilClient.WildcardToRegexp(""));
             Assert.DoesNotMatch(UtilClient.WildcardToRegexp("a*"), "A1");
+            Assert.Matches(UtilClient.WildcardToRegexp("fattura (1)*"), "fattura (1).pdf");
 
             var utc = new DateTime(2024, 7, 1, 10, 0, 0, DateTimeKind.Utc);
             Assert.Equal("2024-07-01T10:00:00Z", UtilClient.DateTimeToString(utc));
@@ -265,7 +266,10 @@ namespace GarroVik.Tests
             Assert.False(paging.Sorting[0].Ascending);
             Assert.Throws<ConservazioneException>(() => paging.AddSorting(" ", true));
             Assert.Equal(0, new PagingCriteria { PageCurrent = 0, PageSize = 20 }.GetSkipValue());
-            Assert.False(new PagingCriteria { Sorting = null }.HasSorting);
+            var ricevuto = new PagingCriteria { Sorting = null };
+            Assert.False(ricevuto.HasSorting);
+            ricevuto.AddSorting("Data", true);
+            Assert.Equal("Data", ricevuto.Sorting.Single().FieldName);
         }
 
         [Fact]

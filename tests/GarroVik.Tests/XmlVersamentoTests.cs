@@ -245,6 +245,12 @@ namespace GarroVik.Tests
             Assert.Equal("PDV-2", letto.IdPdV);
             letto.Load(primo);
             Assert.Equal("PDV-3", letto.IdPdV);
+
+            esito.HashIPdV = null;
+            XDocument senzaId = esito.Save();
+            senzaId.Root.Element("Id").Remove();
+            letto.Load(senzaId);
+            Assert.Equal((null, null), (letto.Id, letto.HashIPdV));
         }
 
         [Fact]

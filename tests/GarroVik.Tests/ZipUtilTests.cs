@@ -45,6 +45,12 @@ namespace GarroVik.Tests
             var none = new ZipUtil();
             none.AddFolder(src, new List<string>());
             Assert.Empty(none.Sources);
+
+            string archivio = NewFile("src/archivio.zip", "precedente");
+            var self = new ZipUtil();
+            self.AddFolder(src, null, true);
+            self.SaveFile(Path.GetRelativePath(Directory.GetCurrentDirectory(), archivio));
+            Assert.Equal(new[] { "a.xml", "b.pdf" }, Read(File.OpenRead(archivio)).Keys.OrderBy(k => k));
         }
 
         [Fact]
@@ -75,6 +81,11 @@ namespace GarroVik.Tests
             Assert.Equal("nuovo", entries["dati/copia.txt"]);
             Assert.Equal("flusso", entries["flusso.txt"]);
             Assert.Equal("x", XDocument.Parse(entries["indice.xml"]).Root.Value);
+
+            var doppi = new ZipUtil { IgnoreDuplicatesEntries = false };
+            doppi.AddFile(a, "x.txt");
+            doppi.AddFile(new MemoryStream(Encoding.UTF8.GetBytes("flusso")), "x.txt");
+            Assert.Equal("flusso", Read(doppi.SaveMemoryStream())["x.txt"]);
 
             var bytes = new ZipUtil();
             bytes.AddFile(a);
