@@ -21,9 +21,9 @@ namespace GarroVik
         public string CreateTaxIdentificationNumber(string source)
         {
             string body, countryCode;
-            UtilClient.GetPartitaIVA(source, out body, out countryCode);
+            UtilClient.GetPartitaIVA(source, out countryCode, out body);
 
-            return CreateFiscalId("TIN", body, countryCode);
+            return CreateFiscalId("TIN", countryCode, body);
         }
 
         /// <summary>
@@ -52,9 +52,9 @@ namespace GarroVik
         public string CreateVATNumber(string source)
         {
             string body, countryCode;
-            UtilClient.GetPartitaIVA(source, out body, out countryCode);
+            UtilClient.GetPartitaIVA(source, out countryCode, out body);
 
-            return CreateFiscalId("VAT", body, countryCode);
+            return CreateFiscalId("VAT", countryCode, body);
         }
 
         /// <summary>
@@ -81,10 +81,10 @@ namespace GarroVik
         public string CreateCFLegalPerson(string source)
         {
             string body, countryCode;
-            UtilClient.GetPartitaIVA(source, out body, out countryCode);
+            UtilClient.GetPartitaIVA(source, out countryCode, out body);
 
             // CF: fits the two-characters-plus-colon branch of the pattern.
-            return CreateFiscalId("CF:", body, countryCode);
+            return CreateFiscalId("CF:", countryCode, body);
         }
 
         /// <summary>
