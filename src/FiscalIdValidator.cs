@@ -124,12 +124,11 @@ namespace GarroVik
         {
             // A null or empty countryCode falls back to IT, so the part after the prefix is never
             // empty.
-            string cc = countryCode;
-            if (string.IsNullOrEmpty(cc))
+            if (string.IsNullOrEmpty(countryCode))
             {
-                cc = "IT";
+                countryCode = "IT";
             }
-            return prefix + cc + "-" + body;
+            return prefix + countryCode + "-" + body;
         }
 
     }

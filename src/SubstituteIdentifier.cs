@@ -37,7 +37,6 @@ namespace GarroVik
         {
             this.CaseSensitive = true;
             this.TrackSubstitutionPerformed = false;
-            return;
         }
         public SubstituteIdentifier(Dictionary<string, string> substituteValues, bool caseSensitive) : this()
         {
@@ -100,14 +99,14 @@ namespace GarroVik
         private bool CheckIdentifiers()
         {
             // verifyy case sensitivity
-            int id;
+            int distinctCount;
             if (this.CaseSensitive)
-                id = SubstituteValues.Keys.Distinct().Count();
+                distinctCount = SubstituteValues.Keys.Distinct().Count();
             else
-                id = SubstituteValues.Keys.Select(d => d.ToLower()).Distinct().Count();
+                distinctCount = SubstituteValues.Keys.Select(d => d.ToLower()).Distinct().Count();
             // With case-insensitive matching, keys that differ only by case, such as "Id" and
             // "ID", count as one and fail this check.
-            return (id == SubstituteValues.Count);
+            return (distinctCount == SubstituteValues.Count);
         }
 
         private SubstituteDefinition MatchIdentifier(string source, int start, int substPos)

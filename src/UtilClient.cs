@@ -276,7 +276,7 @@ namespace GarroVik
 
 
             string pathTemp = string.Empty;
-            bool trovat = false;
+            bool trovato = false;
 
             // cerca una cartella temp libera
             do
@@ -298,10 +298,10 @@ namespace GarroVik
                 {
                     Directory.CreateDirectory(pathTemp);
 
-                    trovat = true;
+                    trovato = true;
                 }
 
-            } while (trovat == false);
+            } while (trovato == false);
 
 
             return pathTemp;
@@ -881,15 +881,15 @@ namespace GarroVik
                 if (elencoCampi.Contains(groupName.ToLower()))
                 {
                     int valSpecificato = 0;
-                    string matchDays = groups[groupName].Value;
-                    if(!string.IsNullOrEmpty(matchDays))
+                    string matchValue = groups[groupName].Value;
+                    if(!string.IsNullOrEmpty(matchValue))
                     {
-                        matchDays = matchDays.Trim();
-                        matchDays = matchDays.Substring(0, matchDays.Length - 1);
-                        matchDays = matchDays.Trim();
+                        matchValue = matchValue.Trim();
+                        matchValue = matchValue.Substring(0, matchValue.Length - 1);
+                        matchValue = matchValue.Trim();
                         // a unit with no digits ("d") counts as zero
-                        if (matchDays.Length > 0)
-                            valSpecificato = Convert.ToInt32(matchDays);
+                        if (matchValue.Length > 0)
+                            valSpecificato = Convert.ToInt32(matchValue);
                     }
 
                     switch (groupName.ToLower())
