@@ -12,18 +12,18 @@ namespace GarroVik.DalteDor{
     [DataContract]
     public class PdDDownloadSdC{
         //Informazioni sul contenuto del PdD
-        private ContentStream contentA;
+        private ContentStream content;
         [DataMember]
         public ContentStream Content{
-            get { return contentA; }
-            set { contentA = value; }
+            get { return content; }
+            set { content = value; }
         }
         //Risultati dei controlli antivirus sui documenti
-        private List<DocAntivirusCheckSdC> appoggioA;
+        private List<DocAntivirusCheckSdC> antiVirusChecks;
         [DataMember]
         public List<DocAntivirusCheckSdC> AntiVirusChecks {
-            get { return appoggioA; }
-            set { appoggioA = value; }
+            get { return antiVirusChecks; }
+            set { antiVirusChecks = value; }
         }
         /// <summary>
         /// Crea il pacchetto di distribuzione

@@ -11,76 +11,76 @@ namespace GarroVik.DalteDor {
     [DataContract]
     public class PdVAntivirusSdC {
         //Id del controllo antivirus
-        private string idA;
+        private string id;
         [DataMember]
         public string Id {
-            get { return idA; }
-            set { idA = value; }
+            get { return id; }
+            set { id = value; }
         }
         //Id del PdV
-        private string idPdVA;
+        private string idPdV;
         [DataMember]
         public string IdPdV {
-            get { return idPdVA; }
-            set { idPdVA = value; }
+            get { return idPdV; }
+            set { idPdV = value; }
         }
         //Setup del controllo antivirus
-        private string idSetupA;
+        private string idSetup;
         [DataMember]
         public string IdSetup {
-            get { return idSetupA; }
-            set { idSetupA = value; }
+            get { return idSetup; }
+            set { idSetup = value; }
         }
         //Azienda del controllo antivirus
-        private int idAziendaA;
+        private int idAzienda;
         [DataMember]
         public int IdAzienda {
-            get { return idAziendaA; }
-            set { idAziendaA = value; }
+            get { return idAzienda; }
+            set { idAzienda = value; }
         }
         //Data di inserimento del controllo antivirus
-        private DateTime? dataInserimentoA;
+        private DateTime? dataInserimento;
         [DataMember]
         public DateTime? DataInserimento {
-            get { return dataInserimentoA; }
-            set { dataInserimentoA = value; }
+            get { return dataInserimento; }
+            set { dataInserimento = value; }
         }
         //Data di ultimo aggiornamento del controllo antivirus
-        private DateTime? dataUltimoAggiornamentoA;
+        private DateTime? dataUltimoAggiornamento;
         [DataMember]
         public DateTime? DataUltimoAggiornamento {
-            get { return dataUltimoAggiornamentoA; }
-            set { dataUltimoAggiornamentoA = value; }
+            get { return dataUltimoAggiornamento; }
+            set { dataUltimoAggiornamento = value; }
         }
         //Stato del controllo antivirus
-        private string statoA;
+        private string stato;
         /// <summary>
         /// A free string with no enum. Callers must match its values exactly.
         /// </summary>
         [DataMember]
         public string Stato {
-            get { return statoA; }
-            set { statoA = value; }
+            get { return stato; }
+            set { stato = value; }
         }
         //Numero di scansioni del documento che in errore
-        private int numScansInErrA;
+        private int numeroScansioniInErrore;
         /// <summary>
         /// A plain int with no bounds check. Zero means no failed scans have been recorded.
         /// </summary>
         [DataMember]
         public int NumeroScansioniInErrore {
-            get { return numScansInErrA; }
-            set { numScansInErrA = value; }
+            get { return numeroScansioniInErrore; }
+            set { numeroScansioniInErrore = value; }
         }
         //Eventuale eccezione per l'ultima scansione
-        private string erroreA;
+        private string erroreUltimaScansione;
         /// <summary>
         /// May be null when the last scan raised no error.
         /// </summary>
         [DataMember]
         public string ErroreUltimaScansione {
-            get { return erroreA; }
-            set { erroreA = value; }
+            get { return erroreUltimaScansione; }
+            set { erroreUltimaScansione = value; }
         }
     }
 }

@@ -5,23 +5,23 @@ using System.Runtime.Serialization;
 
 namespace GarroVik.DalteDor{
     /// <summary>
-    /// The Type property is stored in a field named idA. The wire name is still "Type".
+    /// Type and Description go on the wire under their property names.
     /// </summary>
     [DataContract]
     public class QueueOpTypeSdC {
         //Tipo di operazione nella coda di lavorazione
-        private string idA;
+        private string type;
         [DataMember]
         public string Type {
-            get { return idA; }
-            set { idA = value; }
+            get { return type; }
+            set { type = value; }
         }
         //Descrizione del tipo di operazione nella coda di lavoro
-        private string descrA;
+        private string description;
         [DataMember]
         public string Description {
-            get { return descrA; }
-            set { descrA = value; }
+            get { return description; }
+            set { description = value; }
         }
         //Costruttore vuoto
         public QueueOpTypeSdC() {

@@ -9,45 +9,45 @@ namespace GarroVik.DalteDor{
     [DataContract]
     public class TipologiaMetaDataSdC{
         //Identifiativo progressivo del metadato
-        private int numB;
+        private int indexNumber;
         [DataMember]
         public int IndexNumber{
-            get { return numB; }
-            set { numB = value; }
+            get { return indexNumber; }
+            set { indexNumber = value; }
         }
         //Nome del metadato
-        private string nomeA;
+        private string indexName;
         [DataMember]
         public string IndexName{
-            get { return nomeA; }
-            set { nomeA = value; }
+            get { return indexName; }
+            set { indexName = value; }
         }
         //tipo del metadato
-        private CostantiSdC.IndexTypes? tipoA;
+        private CostantiSdC.IndexTypes? indexType;
         /// <summary>
         /// Nullable, so a metadata field can arrive with no type at all. Readers must handle null.
         /// </summary>
         [DataMember]
         public CostantiSdC.IndexTypes? IndexType{
-            get { return tipoA; }
-            set { tipoA = value; }
+            get { return indexType; }
+            set { indexType = value; }
         }
         //booleano se obbligatorio o meno
-        private bool requiredA;
+        private bool required;
         [DataMember]
         public bool Required{
-            get { return requiredA; }
-            set { requiredA = value; }
+            get { return required; }
+            set { required = value; }
         }
         //espressione regolare
-        private string regExpA;
+        private string regEx;
         /// <summary>
         /// The pattern is carried as plain text. This class neither compiles nor checks it.
         /// </summary>
         [DataMember]
         public string RegEx{
-            get { return regExpA; }
-            set { regExpA = value; }
+            get { return regEx; }
+            set { regEx = value; }
         }
     }
 }

@@ -11,143 +11,143 @@ namespace GarroVik.DalteDor{
     [DataContract]
     public class TipologiaSdC{
         //Identificativo univoco della tipologia di documento
-        private string idA;
+        private string id;
         [DataMember]
         public string Id{
-            get { return idA; }
-            set { idA = value; }
+            get { return id; }
+            set { id = value; }
         }
         //Identificativo setup utilizzato del documento
-        private string idSetupA;
+        private string idSetup;
         [DataMember]
         public string IdSetup {
-            get { return idSetupA; }
-            set { idSetupA = value; }
+            get { return idSetup; }
+            set { idSetup = value; }
         }
         //Azienda di riferimento del documento
-        private int idAziendaA;
+        private int idAzienda;
         [DataMember]
         public int IdAzienda{
-            get { return idAziendaA; }
-            set { idAziendaA = value; }
+            get { return idAzienda; }
+            set { idAzienda = value; }
         }
         //Identificativo progressivo della tipologia del documento
-        private long idTipologiaA;
+        private long idTipologia;
         /// <summary>
         /// This numeric id is separate from the string Id above. The two can be set independently.
         /// </summary>
         [DataMember]
         public long IdTipologia {
-            get { return idTipologiaA; }
-            set { idTipologiaA = value; }
+            get { return idTipologia; }
+            set { idTipologia = value; }
         }
         //Descrizione della tipologia di documento
-        private string descrizioneA;
+        private string descrizione;
         [DataMember]
         public string Descrizione{
-            get { return descrizioneA; }
-            set { descrizioneA = value; }
+            get { return descrizione; }
+            set { descrizione = value; }
         }
         //Variabile booleana se richiesta validazione esterna
-        private bool validazione;
+        private bool richiestaValidazioneEsterna;
         [DataMember]
         public bool RichiestaValidazioneEsterna {
-            get { return validazione; }
-            set { validazione = value; }
+            get { return richiestaValidazioneEsterna; }
+            set { richiestaValidazioneEsterna = value; }
         }
         //string intervallo per la generazione del pacchetto di distribuzione
-        private string stringRunA;
+        private string pdSIntervalloGeneraz;
         /// <summary>
         /// Kept as a free string. Nothing here parses or checks its format.
         /// </summary>
         [DataMember]
         public string PdSIntervalloGeneraz {
-            get { return stringRunA; }
-            set { stringRunA = value; }
+            get { return pdSIntervalloGeneraz; }
+            set { pdSIntervalloGeneraz = value; }
         }
         //Numero Massimo Documenti per PdD
-        private int numMaxDocsA;
+        private int pdSNumMaxPacchetti;
         /// <summary>
         /// A plain int with no bounds check. Zero or a negative value passes through unchanged.
         /// </summary>
         [DataMember]
         public int PdSNumMaxPacchetti {
-            get { return numMaxDocsA; }
-            set { numMaxDocsA = value; }
+            get { return pdSNumMaxPacchetti; }
+            set { pdSNumMaxPacchetti = value; }
         }
         //Variabile booleana se inviare mail per PdD
-        private bool flagMailA;
+        private bool pdSInviaMail;
         [DataMember]
         public bool PdSInviaMail {
-            get { return flagMailA; }
-            set { flagMailA = value; }
+            get { return pdSInviaMail; }
+            set { pdSInviaMail = value; }
         }
         //Indirizzo mail per PdD
-        private string mailA;
+        private string pdSIndirizzoMail;
         /// <summary>
         /// Stored whether or not PdSInviaMail is true. Nothing here ties the two together.
         /// </summary>
         [DataMember]
         public string PdSIndirizzoMail {
-            get { return mailA; }
-            set { mailA = value; }
+            get { return pdSIndirizzoMail; }
+            set { pdSIndirizzoMail = value; }
         }
         //Collezione dei metadati della tipologia di documento
-        private List<TipologiaMetaDataSdC> appoggioA;
+        private List<TipologiaMetaDataSdC> metaData;
         /// <summary>
         /// No initializer and no constructor, so this list, TagsPIndex and MassimarioScarto stay
         /// null unless set or sent.
         /// </summary>
         [DataMember]
         public List<TipologiaMetaDataSdC> MetaData{
-            get { return appoggioA; }
-            set { appoggioA = value; }
+            get { return metaData; }
+            set { metaData = value; }
         }
         //Collezione dei tag PIndex della tipologia di documento
-        private List<TagPIndexDalteDor> appoggioB;
+        private List<TagPIndexDalteDor> tagsPIndex;
         [DataMember]
         public List<TagPIndexDalteDor> TagsPIndex {
-            get { return appoggioB; }
-            set { appoggioB = value; }
+            get { return tagsPIndex; }
+            set { tagsPIndex = value; }
         }
         //Massimario di scarto della tipologia di documento
-        private TipologiaMassimarioScartoDalteDor massimarioA;
+        private TipologiaMassimarioScartoDalteDor massimarioScarto;
         [DataMember]
         public TipologiaMassimarioScartoDalteDor MassimarioScarto {
-            get { return massimarioA; }
-            set { massimarioA = value; }
+            get { return massimarioScarto; }
+            set { massimarioScarto = value; }
         }
         //id dell'endpoint webhook della tipologia di documento
-        private string webhookEndpointA;
+        private string idWebhookEndpoint;
         [DataMember]
         public string IdWebhookEndpoint {
-            get { return webhookEndpointA; }
-            set { webhookEndpointA = value; }
+            get { return idWebhookEndpoint; }
+            set { idWebhookEndpoint = value; }
         }
         //Id dell'utente che ha creato il record della tipologia di documento.
-        private string idUtenteCreazioneA;
+        private string idUtenteCreazione;
         [DataMember]
         public string IdUtenteCreazione {
             get {
-                return idUtenteCreazioneA;
+                return idUtenteCreazione;
             }
             set {
-                idUtenteCreazioneA = value;
+                idUtenteCreazione = value;
             }
         }
         //Utente che ha creato il record della tipologia di documento.
-        private string utenteCreazioneA;
+        private string utenteCreazione;
         [DataMember]
         public string UtenteCreazione {
             get {
-                return utenteCreazioneA;
+                return utenteCreazione;
             }
             set {
-                utenteCreazioneA = value;
+                utenteCreazione = value;
             }
         }
         //Data creazione record della tipologia di documento.
-        private DateTime dataCreazioneA;
+        private DateTime dataCreazione;
         /// <summary>
         /// Not nullable. If it is never set it holds DateTime.MinValue rather than being absent,
         /// and DataModifica behaves the same way.
@@ -155,43 +155,43 @@ namespace GarroVik.DalteDor{
         [DataMember]
         public DateTime DataCreazione {
             get {
-                return dataCreazioneA;
+                return dataCreazione;
             }
             set {
-                dataCreazioneA = value;
+                dataCreazione = value;
             }
         }
         //Id dell'utente che ha effettuato l'ultima modifica sul record della tipologia di documento.
-        private string idUtenteModificaA;
+        private string idUtenteModifica;
         [DataMember]
         public string IdUtenteModifica {
             get {
-                return idUtenteModificaA;
+                return idUtenteModifica;
             }
             set {
-                idUtenteModificaA = value;
+                idUtenteModifica = value;
             }
         }
         //Utente che ha effettuato l'ultima modifica sul record della tipologia di documento.
-        private string utenteModificaA;
+        private string utenteModifica;
         [DataMember]
         public string UtenteModifica {
             get {
-                return utenteModificaA;
+                return utenteModifica;
             }
             set {
-                utenteModificaA = value;
+                utenteModifica = value;
             }
         }
         //Data dell'ultima modifica del record della tipologia di documento.
-        private DateTime dataModificaA;
+        private DateTime dataModifica;
         [DataMember]
         public DateTime DataModifica {
             get {
-                return dataModificaA;
+                return dataModifica;
             }
             set {
-                dataModificaA = value;
+                dataModifica = value;
             }
         }
     }
