@@ -83,9 +83,7 @@ namespace GarroVik.DalteDor
         /// </summary>
         public string GetCodFiscale()
         {
-            string vCodiceFiscale = CodiceFiscale;
-
-            return vCodiceFiscale;
+            return CodiceFiscale;
         }
 
         /// <summary>
@@ -94,9 +92,7 @@ namespace GarroVik.DalteDor
         /// </summary>
         public string GetPartitaIVA()
         {
-            string vPartitaIVA = UtilClient.GetPartitaIVA(PartitaIVA_CodPaese, PartitaIVA);
-
-            return vPartitaIVA;
+            return UtilClient.GetPartitaIVA(PartitaIVA_CodPaese, PartitaIVA);
         }
 
     }

@@ -31,8 +31,7 @@ namespace GarroVik.DalteDor
         /// </summary>
         public override String ToString()
         {
-            string str = String.Format("(Id setup: {0}. Id azienda: {1})", this.IdSetup, this.IdAzienda);
-            return str;
+            return String.Format("(Id setup: {0}. Id azienda: {1})", this.IdSetup, this.IdAzienda);
         }
 
 
