@@ -19,12 +19,12 @@ namespace GarroVik.DalteDor
             set { description = value; }
         }
 
-        private string uRI;
+        private string uri;
         [DataMember]
         public string URI
         {
-            get { return uRI; }
-            set { uRI = value; }
+            get { return uri; }
+            set { uri = value; }
         }
 
         private string hash;
