@@ -113,27 +113,27 @@ namespace GarroVik.Firma
                     swsFirma.SignCAdES(pathFileInput, pathFileOutput, userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA256);
                 else
                 {
-                    byte[] byteFileOnut = null;
+                    byte[] byteFileOutput = null;
                     switch (tipoFirma)
                     {
                         case CostantiSdC.TipoFirmaFile.PAdES:
-                            byteFileOnut = swsFirma.SignPAdESRemote(pathFileInput, userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA256);
+                            byteFileOutput = swsFirma.SignPAdESRemote(pathFileInput, userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA256);
                             break;
                         case CostantiSdC.TipoFirmaFile.XAdES:
-                            byteFileOnut = swsFirma.SignXAdESRemote(pathFileInput, userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA256);
+                            byteFileOutput = swsFirma.SignXAdESRemote(pathFileInput, userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA256);
                             break;
                     }
 
                     if (log.IsDebugEnabled) log.Debug($"FirmaRemotaFile: Fine firma remota file. Percorso file: {pathFileInput}. Url: {urlFirma}. UserName: {userName}. Tipo firma: {UtilClient.TipoFirmaFileToString(tipoFirma)}");
 
-                    if (byteFileOnut == null)
+                    if (byteFileOutput == null)
                         throw new ConservazioneException("Nessun risultato restituito dalla firma remota");
 
-                    if (byteFileOnut.Length == 0)
+                    if (byteFileOutput.Length == 0)
                         throw new ConservazioneException("Nessun risultato restituito dalla firma remota");
 
-                    if (log.IsDebugEnabled) log.Debug($"FirmaRemotaFile: File firmato correttamente. Percorso file: {pathFileInput}. Percorso file firmato: {pathFileOutput}. Dimensione: {byteFileOnut.Length} bytes");
-                    File.WriteAllBytes(pathFileOutput, byteFileOnut);
+                    if (log.IsDebugEnabled) log.Debug($"FirmaRemotaFile: File firmato correttamente. Percorso file: {pathFileInput}. Percorso file firmato: {pathFileOutput}. Dimensione: {byteFileOutput.Length} bytes");
+                    File.WriteAllBytes(pathFileOutput, byteFileOutput);
 
                 }
 
@@ -255,7 +255,7 @@ namespace GarroVik.Firma
 
                 if (log.IsDebugEnabled) log.Debug($"MarcaturaRemotaFile: Inizio marcatura marcatura temporale file. Percorso file: {pathFileInput}. Url: {urlMarca}. UserName: {userName}");
 
-                byte[] byteFileOnut = swsFirma.timestamp(pathFileInput, urlMarca, userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA256);
+                byte[] byteFileOutput = swsFirma.timestamp(pathFileInput, urlMarca, userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA256);
 
                 if (log.IsDebugEnabled) log.Debug($"MarcaturaRemotaFile: Fine marcatura marcatura temporale file. Percorso file: {pathFileInput}. Url: {urlMarca}. UserName: {userName}");
 
@@ -269,14 +269,14 @@ namespace GarroVik.Firma
                         pathFileOutput = pathFileOutput + EXT_TSD;
                 }
 
-                if (byteFileOnut == null)
+                if (byteFileOutput == null)
                     return new ResultFirma(pathFileInput, pathFileOutput, false, "Nessun risultato restituito dal servizio di marcatura temporale");
 
-                if (byteFileOnut.Length == 0)
+                if (byteFileOutput.Length == 0)
                     return new ResultFirma(pathFileInput, pathFileOutput, false, "Nessun risultato restituito dal servizio di marcatura temporale");
 
-                if (log.IsDebugEnabled) log.Debug($"MarcaturaRemotaFile: File marcato correttamente. Percorso file: {pathFileInput}. Percorso file marcato: {pathFileOutput}. Dimensione: {byteFileOnut.Length} bytes");
-                File.WriteAllBytes(pathFileOutput, byteFileOnut);
+                if (log.IsDebugEnabled) log.Debug($"MarcaturaRemotaFile: File marcato correttamente. Percorso file: {pathFileInput}. Percorso file marcato: {pathFileOutput}. Dimensione: {byteFileOutput.Length} bytes");
+                File.WriteAllBytes(pathFileOutput, byteFileOutput);
 
                 return new ResultFirma(pathFileInput, pathFileOutput, true);
             }
@@ -319,7 +319,7 @@ namespace GarroVik.Firma
 
                 if (log.IsDebugEnabled) log.Debug($"MarcaRemotaFile: Inizio marcatura marcatura temporale file. Percorso file: {pathFileInput}. Url: {urlMarca}. UserName: {userName}");
 
-                byte[] byteFileOnut = swsFirma.timestamp(pathFileInput, urlMarca, userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA256);
+                byte[] byteFileOutput = swsFirma.timestamp(pathFileInput, urlMarca, userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA256);
 
                 if (log.IsDebugEnabled) log.Debug($"MarcaRemotaFile: Fine marcatura marcatura temporale file. Percorso file: {pathFileInput}. Url: {urlMarca}. UserName: {userName}");
 
@@ -333,14 +333,14 @@ namespace GarroVik.Firma
                         pathFileOutput = pathFileOutput + EXT_TSD;
                 }
 
-                if (byteFileOnut == null)
+                if (byteFileOutput == null)
                     return new ResultMarcaTemporale(pathFileInput, pathFileOutput, false, "Nessun risultato restituito dal servizio di marcatura temporale");
 
-                if (byteFileOnut.Length == 0)
+                if (byteFileOutput.Length == 0)
                     return new ResultMarcaTemporale(pathFileInput, pathFileOutput, false, "Nessun risultato restituito dal servizio di marcatura temporale");
 
-                if (log.IsDebugEnabled) log.Debug($"MarcaRemotaFile: File marcato correttamente. Percorso file: {pathFileInput}. Percorso file marcato: {pathFileOutput}. Dimensione: {byteFileOnut.Length} bytes");
-                File.WriteAllBytes(pathFileOutput, byteFileOnut);
+                if (log.IsDebugEnabled) log.Debug($"MarcaRemotaFile: File marcato correttamente. Percorso file: {pathFileInput}. Percorso file marcato: {pathFileOutput}. Dimensione: {byteFileOutput.Length} bytes");
+                File.WriteAllBytes(pathFileOutput, byteFileOutput);
 
                 return new ResultMarcaTemporale(pathFileInput, pathFileOutput, true);
             }
@@ -816,18 +816,18 @@ namespace GarroVik.Firma
 
                 byte[] byteFileInput = Encoding.Default.GetBytes(testoDaFirmare);
 
-                byte[] byteFileOnut = swsFirma.SignCAdESRemote(byteFileInput, userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA256);
+                byte[] byteFileOutput = swsFirma.SignCAdESRemote(byteFileInput, userName, password, SolutionDOC_SWS.SWS_HashTypes.SHA256);
 
-                if (byteFileOnut == null)
+                if (byteFileOutput == null)
                     throw new ConservazioneException("Nessun risultato restituito dalla firma remota");
 
-                if (byteFileOnut.Length == 0)
+                if (byteFileOutput.Length == 0)
                     throw new ConservazioneException("Nessun risultato restituito dalla firma remota");
 
-                if (log.IsDebugEnabled) log.Debug($"CheckCredenzialiFirmaRemota: File firmato correttamente. Dimensione: {byteFileOnut.Length} bytes");
+                if (log.IsDebugEnabled) log.Debug($"CheckCredenzialiFirmaRemota: File firmato correttamente. Dimensione: {byteFileOutput.Length} bytes");
 
                 //Recupero SN firmatario file firmato
-                string snCert = GetSNCertificateFromP7M(byteFileOnut);
+                string snCert = GetSNCertificateFromP7M(byteFileOutput);
 
                 if (log.IsDebugEnabled) log.Debug($"CheckCredenzialiFirmaRemota: Fine firma remota file. Url: {urlFirma}. UserName: {userName}");
 
