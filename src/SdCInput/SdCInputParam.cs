@@ -91,9 +91,9 @@ namespace GarroVik.SdCInput
 
             if (AnnoRiferimentoDoc.HasValue)
             {
-                // -1 is a sentinel distinct from null. Null leaves the year out of the summary,
-                // while -1 is logged as "Non disponibile".
-                if (AnnoRiferimentoDoc.Value == -1)
+                // FILTER_YEAR_NOT_AVAILABLE (-1) is a sentinel distinct from null. Null leaves the
+                // year out of the summary, while the sentinel is logged as "Non disponibile".
+                if (AnnoRiferimentoDoc.Value == FILTER_YEAR_NOT_AVAILABLE)
                 {
                     log.Append("Anno: Non disponibile. ");
                 }
@@ -295,9 +295,10 @@ namespace GarroVik.SdCInput
 
             if (Year.HasValue)
             {
-                // -1 is a sentinel distinct from null. Null is logged as all years, while -1 is
-                // logged as "NON presente", so the two must not be merged.
-                if (Year.Value == -1)
+                // FILTER_YEAR_NOT_AVAILABLE (-1) is a sentinel distinct from null. Null is logged as
+                // all years, while the sentinel is logged as "NON presente", so the two must not be
+                // merged.
+                if (Year.Value == FILTER_YEAR_NOT_AVAILABLE)
                 {
                     log.Append("Anno rif. documento: NON presente. ");
                 }
