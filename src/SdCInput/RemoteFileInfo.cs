@@ -48,8 +48,8 @@ namespace GarroVik.SdCInput
         /// </summary>
         public void Dispose()
         {
-            // Dispose can run more than once. The null check plus clearing the field on line 137
-            // make a second call do nothing instead of closing an already closed stream.
+            // Dispose can run more than once. The null check plus clearing the field below make a
+            // second call do nothing instead of closing an already closed stream.
             if (FileByteStream != null)
             {
                 // Closing the stream releases the file or network resource behind the MTOM body.
