@@ -174,10 +174,10 @@ namespace GarroVik.SdCInput
                         break;
                     case "IdDocType":
                         if (String.IsNullOrWhiteSpace(value)) { throw new Exception(String.Format("Id tipologia NON specificato. Riga n.: {0}", lineNumber)); }
-                        Int64 idDocInCsv;
-                        if (!Int64.TryParse(value, out idDocInCsv)) { throw new Exception(String.Format("Id tipologia NON valido: {0}. Riga n.: {1}", value, lineNumber)); }
-                        if (idDocInCsv <= 0) { throw new Exception(String.Format("Id tipologia negativo o nullo: {0}. Riga n.: {1}", idDocInCsv, lineNumber)); }
-                        request.IdDocType = idDocInCsv;
+                        Int64 idDocTypeInCsv;
+                        if (!Int64.TryParse(value, out idDocTypeInCsv)) { throw new Exception(String.Format("Id tipologia NON valido: {0}. Riga n.: {1}", value, lineNumber)); }
+                        if (idDocTypeInCsv <= 0) { throw new Exception(String.Format("Id tipologia negativo o nullo: {0}. Riga n.: {1}", idDocTypeInCsv, lineNumber)); }
+                        request.IdDocType = idDocTypeInCsv;
                         break;
                     case "DocType": request.DocType = value; break;
                     case "Email": request.Email = value; if (String.IsNullOrWhiteSpace(value)) { throw new Exception(String.Format("Indirizzo email NON specificato. Riga n.: {0}", lineNumber)); } break;
@@ -211,34 +211,34 @@ namespace GarroVik.SdCInput
                         // or "-3" throws.
                         if (String.IsNullOrWhiteSpace(value))
                             break;
-                        Int32 idNumMaxPdVRequest;
-                        if (!Int32.TryParse(value, out idNumMaxPdVRequest))
+                        Int32 numMaxPdVRequest;
+                        if (!Int32.TryParse(value, out numMaxPdVRequest))
                             throw new Exception(String.Format("Formato numero massimo PdV per PdD NON valido: {0}. Riga n.: {1}", value, lineNumber));
-                        if (idNumMaxPdVRequest <= 0)
-                            throw new Exception(String.Format("Numero massimo PdV per PdD negativo o nullo: {0}. Riga n.: {1}", idNumMaxPdVRequest, lineNumber));
-                        request.NumMaxPdVRequest = idNumMaxPdVRequest;
+                        if (numMaxPdVRequest <= 0)
+                            throw new Exception(String.Format("Numero massimo PdV per PdD negativo o nullo: {0}. Riga n.: {1}", numMaxPdVRequest, lineNumber));
+                        request.NumMaxPdVRequest = numMaxPdVRequest;
                         break;
                     case "NumMaxDocRequest":
                         request.NumMaxDocRequest = null;
                         if (String.IsNullOrWhiteSpace(value))
                             break;
-                        Int32 idNumMaxDocRequest;
-                        if (!Int32.TryParse(value, out idNumMaxDocRequest))
+                        Int32 numMaxDocRequest;
+                        if (!Int32.TryParse(value, out numMaxDocRequest))
                             throw new Exception(String.Format("Formato numero massimo di documenti per PdD NON valido: {0}. Riga n.: {1}", value, lineNumber));
-                        if (idNumMaxDocRequest <= 0)
-                            throw new Exception(String.Format("Numero massimo di documenti per PdD negativo o nullo: {0}. Riga n.: {1}", idNumMaxDocRequest, lineNumber));
-                        request.NumMaxDocRequest = idNumMaxDocRequest;
+                        if (numMaxDocRequest <= 0)
+                            throw new Exception(String.Format("Numero massimo di documenti per PdD negativo o nullo: {0}. Riga n.: {1}", numMaxDocRequest, lineNumber));
+                        request.NumMaxDocRequest = numMaxDocRequest;
                         break;
                     case "NumMaxPdVTotal":
                         request.NumMaxPdVTotal = null;
                         if (String.IsNullOrWhiteSpace(value))
                             break;
-                        Int32 idNumMaxPdVTotal;
-                        if (!Int32.TryParse(value, out idNumMaxPdVTotal))
+                        Int32 numMaxPdVTotal;
+                        if (!Int32.TryParse(value, out numMaxPdVTotal))
                             throw new Exception(String.Format("Formato numero totale massimo di PdV NON valido: {0}. Riga n.: {1}", value, lineNumber));
-                        if (idNumMaxPdVTotal <= 0)
-                            throw new Exception(String.Format("Numero totale massimo di PdV negativo o nullo: {0}. Riga n.: {1}", idNumMaxPdVTotal, lineNumber));
-                        request.NumMaxPdVTotal = idNumMaxPdVTotal;
+                        if (numMaxPdVTotal <= 0)
+                            throw new Exception(String.Format("Numero totale massimo di PdV negativo o nullo: {0}. Riga n.: {1}", numMaxPdVTotal, lineNumber));
+                        request.NumMaxPdVTotal = numMaxPdVTotal;
                         break;
                     case "IdRequest": request.IdRequest = value; break;
                     case "ErrorRequest": request.ErrorRequest = value; break;
