@@ -138,66 +138,66 @@
 				// follow can name the file.
 				IdDoc = Convert.ToString(node.Element("IdDoc").Value);
 				PathFile = node.Element("PathFile").Value;
-				long myVal;
-				if(!Int64.TryParse(node.Element("IdDocType").Value, out myVal))
+				long idDocType;
+				if(!Int64.TryParse(node.Element("IdDocType").Value, out idDocType))
 					throw new ConservazioneException("Id tipologia NON valido per il documento. Nome file: " + PathFile + ". Id doc.: " + IdDoc + ". Valore: " +
 					                                 node.Element("IdDocType").Value);
-				IdDocType = myVal;
+				IdDocType = idDocType;
 				MimeType = node.Element("MimeType").Value;
-				XElement node1 = node.Element("Hash");
-				HashType = Convert.ToString(node1.Element("Type").Value);
-				HashValue = Convert.ToString(node1.Element("Value").Value);
-				XElement node2 = node.Element("PreviousHash");
+				XElement hashNode = node.Element("Hash");
+				HashType = Convert.ToString(hashNode.Element("Type").Value);
+				HashValue = Convert.ToString(hashNode.Element("Value").Value);
+				XElement previousHashNode = node.Element("PreviousHash");
 				// PreviousHash is optional; when absent, any previously set PreviousHash values
 				// are kept, not cleared.
-				if(node2 != null) {
-					PreviousHashType = Convert.ToString(node2.Element("Type").Value);
-					PreviousHashValue = Convert.ToString(node2.Element("Value").Value);
+				if(previousHashNode != null) {
+					PreviousHashType = Convert.ToString(previousHashNode.Element("Type").Value);
+					PreviousHashValue = Convert.ToString(previousHashNode.Element("Value").Value);
 				}
 				// Reset first so reloading an instance does not keep a timestamp from an earlier
 				// load.
 				DetachedTimeStamp = null;
-				XElement node3 = node.Element("DetachedTimeStamp");
-				if(node3 != null) DetachedTimeStamp = new DetachedTimeStampPdV(node3, version);
-				XElement node4 = node.Element("MoreInfo");
-				XElement node4a = node4.Element("MetaData");
-				IEnumerable<XElement> myIndexList1 = node4a.Elements("Index");
+				XElement detachedTimeStampNode = node.Element("DetachedTimeStamp");
+				if(detachedTimeStampNode != null) DetachedTimeStamp = new DetachedTimeStampPdV(detachedTimeStampNode, version);
+				XElement moreInfoNode = node.Element("MoreInfo");
+				XElement metaDataNode = moreInfoNode.Element("MetaData");
+				IEnumerable<XElement> indexNodes = metaDataNode.Elements("Index");
 				// Indexes are numbered 1, 2, 3... in document order; Save sorts by this number, so
 				// load order is preserved on a round trip.
 				int num = 1;
-				foreach(XElement node5 in myIndexList1) {
-					IndexFilePdV myIndex = new IndexFilePdV(node5, version);
-					myIndex.IndexNumber = num++;
-					IndexList.Add(myIndex);
+				foreach(XElement indexNode in indexNodes) {
+					IndexFilePdV index = new IndexFilePdV(indexNode, version);
+					index.IndexNumber = num++;
+					IndexList.Add(index);
 				}
 
 				ReferenceDocYear = null;
-				if(node4a.Element("ReferenceDocYear") != null) {
-					int myVal1;
-					if(!Int32.TryParse(node4a.Element("ReferenceDocYear").Value, out myVal1))
+				if(metaDataNode.Element("ReferenceDocYear") != null) {
+					int referenceDocYear;
+					if(!Int32.TryParse(metaDataNode.Element("ReferenceDocYear").Value, out referenceDocYear))
 						throw new ConservazioneException("Anno di riferimento NON valido per il documento. Nome file: " + PathFile + ". Id doc.: " +
-						                                 IdDoc + ". Valore: " + node4a.Element("ReferenceDocYear").Value);
+						                                 IdDoc + ". Valore: " + metaDataNode.Element("ReferenceDocYear").Value);
 					// Rejects years with fewer than four digits, e.g. "999"; a negative value such
 					// as "-999" also has four characters and passes.
-					if(myVal1.ToString().Length < 4)
+					if(referenceDocYear.ToString().Length < 4)
 						throw new ConservazioneException("Anno di riferimento NON valido per il documento. Nome file: " + PathFile + ". Id doc.: " + IdDoc +
-						                                 ". Valore: " + node4a.Element("ReferenceDocYear").Value);
-					ReferenceDocYear = myVal1;
+						                                 ". Valore: " + metaDataNode.Element("ReferenceDocYear").Value);
+					ReferenceDocYear = referenceDocYear;
 				}
 
 				TagPIndex = new List<TagPIndexPdV>();
-				XElement node5m = node4.Element("TagPIndex");
-				if(node5m != null) {
-					foreach(XElement node5mtag in node5m.Elements("Tag"))
-						TagPIndex.Add(new TagPIndexPdV(node5mtag, version));
+				XElement tagPIndexNode = moreInfoNode.Element("TagPIndex");
+				if(tagPIndexNode != null) {
+					foreach(XElement tagNode in tagPIndexNode.Elements("Tag"))
+						TagPIndex.Add(new TagPIndexPdV(tagNode, version));
 				}
 
 				CheckChange = null;
 				// CheckChange is only read for package version 1.0.4 or later; in older versions
 				// the element is ignored even if present.
 				if(version >= IndicePacchettoVersamento.PDV_VERSION_1_0_4)
-					if(node4a.Element("CheckChange") != null) {
-						string tipoModifica = node4a.Element("CheckChange").Value;
+					if(metaDataNode.Element("CheckChange") != null) {
+						string tipoModifica = metaDataNode.Element("CheckChange").Value;
 						// A blank value leaves CheckChange null instead of failing the enum check.
 						if(!String.IsNullOrWhiteSpace(tipoModifica)) {
 							if(!UtilClient.StringToEnumCheck<TipoModificaPdV>(tipoModifica))
@@ -208,11 +208,11 @@
 						}
 					}
 
-				XElement node6 = node4.Element("RdCMessageGroup");
-				if(node6 != null) {
-					IEnumerable<XElement> myRdcMessageGroup = node6.Elements("RdCMessage");
-					foreach(XElement node7 in myRdcMessageGroup)
-						RdcMessageGroup.Add(new RdCMessagePdV(node7, version));
+				XElement rdcMessageGroupNode = moreInfoNode.Element("RdCMessageGroup");
+				if(rdcMessageGroupNode != null) {
+					IEnumerable<XElement> rdcMessageNodes = rdcMessageGroupNode.Elements("RdCMessage");
+					foreach(XElement rdcMessageNode in rdcMessageNodes)
+						RdcMessageGroup.Add(new RdCMessagePdV(rdcMessageNode, version));
 				}
 			}
 
@@ -239,56 +239,56 @@
 						throw new ConservazioneException("[PreviousHashValue] NON specificato in [File] per [IdDoc]=" + IdDoc);
 				}
 
-				XElement myNode = new XElement("File");
-				myNode.Add(new XElement("IdDoc", IdDoc));
-				myNode.Add(new XElement("IdDocType", IdDocType.ToString()));
+				XElement fileNode = new XElement("File");
+				fileNode.Add(new XElement("IdDoc", IdDoc));
+				fileNode.Add(new XElement("IdDocType", IdDocType.ToString()));
 				// PathFile and hash values are written as CDATA so characters such as & or < need
 				// no escaping.
-				myNode.Add(new XElement("PathFile", new XCData(PathFile)));
-				myNode.Add(new XElement("MimeType", MimeType));
-				XElement node1 = new XElement("Hash");
-				myNode.Add(node1);
-				node1.Add(new XElement("Type", HashType));
-				node1.Add(new XElement("Value", new XCData(HashValue)));
+				fileNode.Add(new XElement("PathFile", new XCData(PathFile)));
+				fileNode.Add(new XElement("MimeType", MimeType));
+				XElement hashNode = new XElement("Hash");
+				fileNode.Add(hashNode);
+				hashNode.Add(new XElement("Type", HashType));
+				hashNode.Add(new XElement("Value", new XCData(HashValue)));
 				if(!string.IsNullOrEmpty(PreviousHashType) || !string.IsNullOrEmpty(PreviousHashValue)) {
-					XElement node1Previous = new XElement("PreviousHash");
-					myNode.Add(node1Previous);
-					node1Previous.Add(new XElement("Type", PreviousHashType));
-					node1Previous.Add(new XElement("Value", new XCData(PreviousHashValue)));
+					XElement previousHashNode = new XElement("PreviousHash");
+					fileNode.Add(previousHashNode);
+					previousHashNode.Add(new XElement("Type", PreviousHashType));
+					previousHashNode.Add(new XElement("Value", new XCData(PreviousHashValue)));
 				}
 
-				if(DetachedTimeStamp != null) myNode.Add(DetachedTimeStamp.Save(version));
-				XElement node2 = new XElement("MoreInfo");
-				myNode.Add(node2);
-				XElement node3 = new XElement("MetaData");
-				node2.Add(node3);
+				if(DetachedTimeStamp != null) fileNode.Add(DetachedTimeStamp.Save(version));
+				XElement moreInfoNode = new XElement("MoreInfo");
+				fileNode.Add(moreInfoNode);
+				XElement metaDataNode = new XElement("MetaData");
+				moreInfoNode.Add(metaDataNode);
 				if(IndexList != null) {
 					// Reorders the caller's IndexList in place by IndexNumber, so Save changes the
 					// object's list order.
 					IndexList = (from i in IndexList
 					             orderby i.IndexNumber
 					             select i).ToList();
-					foreach(IndexFilePdV indxPdv in IndexList) node3.Add(indxPdv.Save(version));
+					foreach(IndexFilePdV indxPdv in IndexList) metaDataNode.Add(indxPdv.Save(version));
 				}
 
-				if(ReferenceDocYear != null) node3.Add(new XElement("ReferenceDocYear", ReferenceDocYear.Value.ToString()));
+				if(ReferenceDocYear != null) metaDataNode.Add(new XElement("ReferenceDocYear", ReferenceDocYear.Value.ToString()));
 				if(TagPIndex != null && TagPIndex.Count > 0) {
-					XElement node4tag = new XElement("TagPIndex");
-					node2.Add(node4tag);
-					foreach(TagPIndexPdV tagPdv in TagPIndex) node4tag.Add(tagPdv.Save(version));
+					XElement tagPIndexNode = new XElement("TagPIndex");
+					moreInfoNode.Add(tagPIndexNode);
+					foreach(TagPIndexPdV tagPdv in TagPIndex) tagPIndexNode.Add(tagPdv.Save(version));
 				}
 
 				// Written only for version 1.0.4 or later, mirroring Load; for older versions a
 				// set CheckChange is silently dropped.
 				if(version >= IndicePacchettoVersamento.PDV_VERSION_1_0_4)
 					if(CheckChange != null)
-						node3.Add(new XElement("CheckChange", UtilClient.EnumToString<TipoModificaPdV>(CheckChange.Value)));
+						metaDataNode.Add(new XElement("CheckChange", UtilClient.EnumToString<TipoModificaPdV>(CheckChange.Value)));
 				// RdCMessageGroup is always emitted, even when empty, unlike TagPIndex which is
 				// omitted when it has no tags.
-				XElement node3rdc = new XElement("RdCMessageGroup");
-				node2.Add(node3rdc);
-				if(RdcMessageGroup != null) foreach(RdCMessagePdV rdc in RdcMessageGroup) node3rdc.Add(rdc.Save(version));
-				return myNode;
+				XElement rdcMessageGroupNode = new XElement("RdCMessageGroup");
+				moreInfoNode.Add(rdcMessageGroupNode);
+				if(RdcMessageGroup != null) foreach(RdCMessagePdV rdc in RdcMessageGroup) rdcMessageGroupNode.Add(rdc.Save(version));
+				return fileNode;
 			}
 
 			/// <summary>

@@ -71,11 +71,11 @@
 			/// </summary>
 			public override void Load(XElement node, Version version) {
 				IndexName = node.Element("Name").Value;
-				int myVal;
-				if(!Int32.TryParse(node.Element("Number").Value, out myVal))
+				int indexNumber;
+				if(!Int32.TryParse(node.Element("Number").Value, out indexNumber))
 					throw new ConservazioneException("Numero indice NON valido nella definizione della tipologia. Nome indice: " +
 					                                 IndexName + ". Valore: " + node.Element("Number").Value);
-				IndexNumber = myVal;
+				IndexNumber = indexNumber;
 				// Convert.ToBoolean accepts only "True" or "False" in any case; "1" or "0" throws
 				// FormatException.
 				Required = Convert.ToBoolean(node.Element("Required").Value);
@@ -95,16 +95,16 @@
 			public override XElement Save(Version version) {
 				if(string.IsNullOrEmpty(IndexName))
 					throw new ConservazioneException(String.Format("[IndexName] NON specificato in [Index] per [IndexNumber]={0}", IndexNumber));
-				XElement myNode = new XElement("Index");
-				myNode.Add(new XElement("Number", IndexNumber));
-				myNode.Add(new XElement("Name", IndexName));
-				myNode.Add(new XElement("Required", UtilClient.BoolToString(Required)));
-				myNode.Add(new XElement("RegEx", RegEx));
-				if(IndexType != null) myNode.Add(new XElement("IndexType", UtilClient.IndexTypeToString(IndexType.Value)));
+				XElement indexNode = new XElement("Index");
+				indexNode.Add(new XElement("Number", IndexNumber));
+				indexNode.Add(new XElement("Name", IndexName));
+				indexNode.Add(new XElement("Required", UtilClient.BoolToString(Required)));
+				indexNode.Add(new XElement("RegEx", RegEx));
+				if(IndexType != null) indexNode.Add(new XElement("IndexType", UtilClient.IndexTypeToString(IndexType.Value)));
 				// Format strings go in CDATA so special characters need no escaping.
 				if(!string.IsNullOrEmpty(IndexFormatString))
-					myNode.Add(new XElement("IndexFormatString", new XCData(IndexFormatString)));
-				return myNode;
+					indexNode.Add(new XElement("IndexFormatString", new XCData(IndexFormatString)));
+				return indexNode;
 			}
 
 			public bool IsValidName() { return UtilClient.IsValidMetaDataName(IndexName); }

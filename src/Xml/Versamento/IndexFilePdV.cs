@@ -15,7 +15,7 @@ namespace GarroVik.Xml.Versamento
     /// </summary>
     public class IndexFilePdV : PdV_Element
     {
-        private int iD_Indice = 0;
+        private int indexNumber = 0;
         private string indexName = string.Empty;
         private string indexValue = string.Empty;
 
@@ -29,7 +29,7 @@ namespace GarroVik.Xml.Versamento
             this.Load(node, version);
         }
 
-        public int IndexNumber { get => iD_Indice; set => iD_Indice = value; }
+        public int IndexNumber { get => indexNumber; set => indexNumber = value; }
         public string IndexName
         {
             get
