@@ -5,7 +5,6 @@ namespace GarroVik.Xml.Versamento
     using GarroVik.Xml;
 
     using static GarroVik.CostantiSdC;
-    using Xml;
 
     /// <summary>
     /// An index definition that also records the name of the source field it maps from.
@@ -53,7 +52,7 @@ namespace GarroVik.Xml.Versamento
         /// </summary>
         public IndexDefPdV ToIndexDef()
         {
-            IndexDefPdV indexDef = new IndexDefPdV()
+            return new IndexDefPdV()
             {
                 IndexName = this.IndexName,
                 IndexNumber = this.IndexNumber,
@@ -62,7 +61,6 @@ namespace GarroVik.Xml.Versamento
                 IndexType = this.IndexType,
                 IndexFormatString = this.IndexFormatString
             };
-            return indexDef;
         }
     }
 }
