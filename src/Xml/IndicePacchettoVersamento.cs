@@ -139,10 +139,10 @@ namespace GarroVik.Xml
             }
             else
             {
-                XElement SourceVdANode = node.Element("VdA");
+                XElement vdaNode = node.Element("VdA");
                 // Requires a VdA element; a document without one fails here with a null reference
                 // unless SourceVdA loading is disabled.
-                this.SourceVdA = new SourceVdAPdV(SourceVdANode.Element("SourceVdA"), this.VersionePdV);
+                this.SourceVdA = new SourceVdAPdV(vdaNode.Element("SourceVdA"), this.VersionePdV);
             }
 
             // PdDPre is optional: it stays null when absent or disabled, and Save then omits it.
@@ -191,9 +191,9 @@ namespace GarroVik.Xml
             // reads; SelfDescription and SourceVdA must not be null here.
             node.Add(this.SelfDescription.Save(this.VersionePdV));
 
-            XElement SourceVdNode = new XElement("VdA");
-            node.Add(SourceVdNode);
-            SourceVdNode.Add(this.SourceVdA.Save(this.VersionePdV));
+            XElement vdaNode = new XElement("VdA");
+            node.Add(vdaNode);
+            vdaNode.Add(this.SourceVdA.Save(this.VersionePdV));
 
             if (this.PdDPre != null)
             {

@@ -185,7 +185,7 @@ namespace GarroVik.Xml.Versamento
             XElement selfDescriptionNode = new XElement("SelfDescription");
             // Element order here is the order in the file: ID, revision data, CreatingApplication,
             // producers, parties, MoreInfo.
-            selfDescriptionNode.Add(new XElement("ID", this.Id.ToString()));
+            selfDescriptionNode.Add(new XElement("ID", this.Id));
 
             if (version >= IndicePacchettoVersamento.PDV_VERSION_1_0_4)
             {
